@@ -197,21 +197,6 @@ public class JobTests
 	}
 
 	[Fact]
-	public void Round_BestScoreIsKeptWhenHigher ()
-	{
-		Play ("click btnPlay", "click btnLvl1");
-		Play (Hits (5));
-		Play ("wait 2");
-		int best = PlayerPrefs.GetInt ("HScore");
-		Play ("click btnReplay", "wait 10");
-		Play (Hits (5));
-		string cleared = LastView (Play ("wait 2"));
-		Assert.Contains ("txtBestScore=" + best, cleared);
-		Assert.DoesNotContain ("txtScore=" + best, cleared);
-		Assert.Equal (best, PlayerPrefs.GetInt ("HScore"));
-	}
-
-	[Fact]
 	public void Round_GameOverStopsTime ()
 	{
 		Play ("click btnPlay", "click btnLvl1", "swipe 400 100 400 300", "hit");
@@ -240,7 +225,7 @@ public class JobTests
 			if (level < 5)
 				Assert.Contains ("store: buying " + goods[level - 1] + ":", bought);
 			else
-				Assert.DoesNotContain ("store:", bought);
+				Assert.StartsWith ("[HandballLvl5] SwipeDetector pnlGameOver", bought);
 			Play ("click btnMenu");
 		}
 	}
@@ -268,9 +253,15 @@ public class JobTests
 		Play ("click btnPlay", "click btnLvl1");
 		Play (Hits (5));
 		Play ("wait 2");
+		int best = PlayerPrefs.GetInt ("HScore");
 		Assert.EndsWith ("scene loaded: HandballLvl1\nanimation: player plays BallThrowNoAnim\n[HandballLvl1] SwipeDetector | txtTimer=120 txtHit=0/5 txtScore= txtBestScore= imgTimer=1.00\n", Play ("click btnReplay"));
+		// A slower round scores less, and the best score stays.
+		Play ("wait 10");
 		Play (Hits (5));
-		Play ("wait 2");
+		string cleared = LastView (Play ("wait 2"));
+		Assert.Contains ("txtBestScore=" + best, cleared);
+		Assert.DoesNotContain ("txtScore=" + best, cleared);
+		Assert.Equal (best, PlayerPrefs.GetInt ("HScore"));
 		Assert.Contains ("scene loaded: HandballLvl2", Play ("click btnNextLvl"));
 
 		PaidUnlock (IAPAssetsScript.ULVL5_LTVG);
