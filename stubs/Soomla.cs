@@ -29,24 +29,20 @@ namespace Soomla.Store
 	public class PurchaseWithMarket
 	{
 		public readonly string ProductId;
-		public readonly double Price;
 
 		public PurchaseWithMarket (string productId, double price)
 		{
 			ProductId = productId;
-			Price = price;
 		}
 	}
 
 	public class PurchasableVirtualItem
 	{
-		public readonly string Name, Description, ItemId;
+		public readonly string ItemId;
 		public readonly PurchaseWithMarket PurchaseType;
 
 		public PurchasableVirtualItem (string name, string description, string itemId, PurchaseWithMarket purchaseType)
 		{
-			Name = name;
-			Description = description;
 			ItemId = itemId;
 			PurchaseType = purchaseType;
 		}
