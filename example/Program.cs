@@ -79,9 +79,10 @@ public static class Program
 			player.SendMessage ("EndSwipe");
 			// The throw clip's events.
 			player.SendMessage ("ReleaseBall");
-			thrown = GameObject.FindGameObjectsWithTag ("Ball").Last ();
+			// After a clear, the celebration has removed the ball in hand.
+			thrown = GameObject.FindGameObjectsWithTag ("Ball").LastOrDefault ();
 			player.SendMessage ("ResetPlayer");
-			Console.WriteLine ("ball thrown at " + thrown.GetComponent<Rigidbody> ().velocity);
+			Console.WriteLine (thrown == null ? "no ball in hand" : "ball thrown at " + thrown.GetComponent<Rigidbody> ().velocity);
 			break;
 		case "hit/0":
 		case "wall/0":
