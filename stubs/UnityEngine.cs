@@ -88,10 +88,7 @@ namespace UnityEngine
 		// sounds, then Start for each script not yet started.
 		static void Begin (GameObject[] objects, bool loading = false)
 		{
-			foreach (MonoBehaviour s in Scripts (objects).Where (s => !s.awake)) {
-				s.awake = true;
-				s.gameObject.Call (s, "Awake", null);
-			}
+			Awake (objects);
 			if (loading)
 				foreach (AudioSource a in objects.Where (Objects.Contains).SelectMany (o => o.components.OfType<AudioSource> ()))
 					if (a.playOnAwake && a.gameObject.activeInHierarchy)
@@ -101,6 +98,14 @@ namespace UnityEngine
 					s.started = true;
 					s.gameObject.Call (s, "Start", null);
 				}
+		}
+
+		internal static void Awake (GameObject[] objects)
+		{
+			foreach (MonoBehaviour s in Scripts (objects).Where (s => !s.awake)) {
+				s.awake = true;
+				s.gameObject.Call (s, "Awake", null);
+			}
 		}
 
 		static void LoadPending ()
@@ -169,10 +174,7 @@ namespace UnityEngine
 				k.gameObject = copy;
 				copy.components.Add (k);
 			}
-			foreach (MonoBehaviour s in copy.components.OfType<MonoBehaviour> ()) {
-				s.awake = true;
-				copy.Call (s, "Awake", null);
-			}
+			Engine.Awake (new[] { copy });
 			return copy;
 		}
 	}
