@@ -16,7 +16,7 @@ public class MusicScript : MonoBehaviour {
 		gm = GameObject.FindGameObjectsWithTag ("Music");
 		
 		if (gm.Length > 1) {
-			Destroy (gm [1]);
+			Destroy (gameObject);
 		}
 	
 	}

@@ -105,7 +105,7 @@ public class TargetScript : MonoBehaviour {
 	IEnumerator Timer () {
 		
 		while(Time.timeSinceLevelLoad-stime < gameTime && hits!=targetHit) {
-			ctime = gameTime-Time.timeSinceLevelLoad-stime;
+			ctime = gameTime-(Time.timeSinceLevelLoad-stime);
 			timer = (int)ctime;
 			txtTimer.text = timer+"";
 			// This is the fraction of time left: 60 of 120 seconds fills half the image.
