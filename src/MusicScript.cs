@@ -1,7 +1,7 @@
 using UnityEngine;
 
 public class MusicScript : MonoBehaviour {
-	private GameObject[] gm;
+	private GameObject[] musicObjects;
 	
 	// Use this for initialization
 	void Awake () {
@@ -13,9 +13,9 @@ public class MusicScript : MonoBehaviour {
 		
 		
 		
-		gm = GameObject.FindGameObjectsWithTag ("Music");
+		musicObjects = GameObject.FindGameObjectsWithTag ("Music");
 		
-		if (gm.Length > 1) {
+		if (musicObjects.Length > 1) {
 			Destroy (gameObject);
 		}
 	
