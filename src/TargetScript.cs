@@ -109,7 +109,7 @@ public class TargetScript : MonoBehaviour {
 			timer = (int)ctime;
 			txtTimer.text = timer+"";
 			// This is the fraction of time left: 60 of 120 seconds fills half the image.
-			imgTimer.fillAmount = ctime/gameTime*1;
+			imgTimer.fillAmount = ctime/gameTime;
 			
 			yield return null;
 		}
